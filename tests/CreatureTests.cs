@@ -141,7 +141,7 @@ public class CreatureTests
 
         foreach (Transform plant in flora)
         {
-            float height = plant.gameObject.name switch { "Grama(Clone)" => 0.4f, "Mushroom(Clone)" => 0.47f, "Arvore(Clone)" => 2.43f };
+            float height = plant.gameObject.name switch { "Grama(Clone)" => 0.4f, "Mushroom(Clone)" => 0.47f, "Arvore(Clone)" => 2.43f, _ => float.NaN };
             Assert.Equal(height, plant.position.y);
             Assert.InRange(plant.position.x, -50, 50);
             Assert.InRange(plant.position.z, -50, 50);
