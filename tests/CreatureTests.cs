@@ -63,15 +63,15 @@ public class CreatureTests
     {
         Press("Creation", "StartFabric");
         AnimalController bixo = Bixo;
-        Vector3 corpo() => bixo.spawnCorpo.transform.position;
+        Vector3 BodyAt() => bixo.spawnCorpo.transform.position;
 
         Press("Bixo", "trocarCorpoDir");
         Body body = bixo.corpos[2];
         Assert.Equal("Corpo2(Clone)", Part(bixo.spawnCorpo).name);
-        Near(corpo() + new Vector3(body.patasSPx, body.patasSPy, body.patasSPz), bixo.spawn1.transform.position);
-        Near(corpo() + new Vector3(-body.patasSPx, body.patasSPy, -body.patasSPz), bixo.spawn4.transform.position);
-        Near(corpo() + new Vector3(body.cabecaSPx, body.cabecaSPy, 0), bixo.spawnCabeca.transform.position);
-        Near(corpo() + new Vector3(body.raboSPx, body.raboSPy, 0), bixo.spawnRabo.transform.position);
+        Near(BodyAt() + new Vector3(body.patasSPx, body.patasSPy, body.patasSPz), bixo.spawn1.transform.position);
+        Near(BodyAt() + new Vector3(-body.patasSPx, body.patasSPy, -body.patasSPz), bixo.spawn4.transform.position);
+        Near(BodyAt() + new Vector3(body.cabecaSPx, body.cabecaSPy, 0), bixo.spawnCabeca.transform.position);
+        Near(BodyAt() + new Vector3(body.raboSPx, body.raboSPy, 0), bixo.spawnRabo.transform.position);
 
         Press("Bixo", "trocarPataDir");
         Assert.All(new[] { bixo.spawn1, bixo.spawn2, bixo.spawn3, bixo.spawn4 }, spawn => Assert.Equal("Pata2(Clone)", Part(spawn).name));
