@@ -23,11 +23,11 @@ public class MushroomSpawner : MonoBehaviour
         if (timer <= 0.0f)
         {
             timer = 4.0f;
-            createFauna();
+            createFlora();
         }
     }
 
-    public void createFauna()
+    public void createFlora()
     {
         Vector3 pos;
         float value = Random.Range(0.0f, 1.0f);
