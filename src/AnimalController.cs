@@ -28,10 +28,10 @@ public class AnimalController : MonoBehaviour
 
    public bool actv;
 
-   private GameObject c;
-   private GameObject p1, p2, p3, p4;
-   private GameObject ca;
-   private GameObject r;
+   private GameObject corpo;
+   private GameObject pata1, pata2, pata3, pata4;
+   private GameObject cabeca;
+   private GameObject rabo;
 
    private string dir;
 
@@ -176,9 +176,9 @@ public class AnimalController : MonoBehaviour
         // The spawn rotation is zeroed so the tail is placed unrotated, then the spawn is tilted
         // to -38 degrees, carrying the tail with it.
         spawnRabo.transform.rotation = Quaternion.Euler(0,0,0);
-        r = Instantiate(pTail, spawnRabo.transform.position, 
+        rabo = Instantiate(pTail, spawnRabo.transform.position, 
             Quaternion.Euler(rabos[iRabo].rX, rabos[iRabo].rY, rabos[iRabo].rZ),spawnRabo.transform);
-        r.transform.position = spawnRabo.transform.position + new Vector3(0, -rabos[iRabo].tailSize, 0);
+        rabo.transform.position = spawnRabo.transform.position + new Vector3(0, -rabos[iRabo].tailSize, 0);
         spawnRabo.transform.rotation = Quaternion.Euler(0, 0, -38);
     }
     
@@ -190,18 +190,18 @@ public class AnimalController : MonoBehaviour
         {
             iRabo = 0;
         }
-        Destroy(r);
+        Destroy(rabo);
         GameObject pTail = rabos[iRabo].TailPrefab;
         spawnRabo.transform.rotation = Quaternion.Euler(0, 0, 0);
-        r = Instantiate(pTail, spawnRabo.transform.position, 
+        rabo = Instantiate(pTail, spawnRabo.transform.position, 
             Quaternion.Euler(rabos[iRabo].rX, rabos[iRabo].rY, rabos[iRabo].rZ),spawnRabo.transform);
-        r.transform.position = spawnRabo.transform.position + new Vector3(0,- rabos[iRabo].tailSize,0);
+        rabo.transform.position = spawnRabo.transform.position + new Vector3(0,- rabos[iRabo].tailSize,0);
         spawnRabo.transform.rotation = Quaternion.Euler(0, 0, -38);
     }
     public void criarCabeca()
     {
         GameObject pHead = cabecas[iCabeca].HeadPrefab;
-        ca = Instantiate(pHead, spawnCabeca.transform.position,
+        cabeca = Instantiate(pHead, spawnCabeca.transform.position,
             Quaternion.Euler(cabecas[iCabeca].rX, cabecas[iCabeca].rY, cabecas[iCabeca].rZ), spawnCabeca.transform);
     }
 
@@ -212,10 +212,10 @@ public class AnimalController : MonoBehaviour
         {
             iCabeca = 0;
         }
-        Destroy(ca);
+        Destroy(cabeca);
         GameObject pHead = cabecas[iCabeca].HeadPrefab;
         // Only on swapping is Yoffset applied; the first head built by criarCabeca ignores it.
-        ca = Instantiate(pHead, spawnCabeca.transform.position + new Vector3(0,cabecas[iCabeca].Yoffset,0),
+        cabeca = Instantiate(pHead, spawnCabeca.transform.position + new Vector3(0,cabecas[iCabeca].Yoffset,0),
             Quaternion.Euler(cabecas[iCabeca].rX, cabecas[iCabeca].rY, cabecas[iCabeca].rZ), spawnCabeca.transform);
     }
     
@@ -223,19 +223,19 @@ public class AnimalController : MonoBehaviour
     {
 
         GameObject pLeg = patas[iPata].LegPrefab;
-        p1 = Instantiate(pLeg, spawn1.transform);
+        pata1 = Instantiate(pLeg, spawn1.transform);
         // Leg is hung bodyHeigh below its spawn point so its top meets the body.
-        p1.transform.position = spawn1.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p1.transform.SetParent(spawn1.transform);
-        p2 = Instantiate(pLeg, spawn2.transform);
-        p2.transform.position = spawn2.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p2.transform.SetParent(spawn2.transform);
-        p3 = Instantiate(pLeg, spawn3.transform);
-        p3.transform.position = spawn3.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p3.transform.SetParent(spawn3.transform);
-        p4 = Instantiate(pLeg, spawn4.transform);
-        p4.transform.position = spawn4.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p4.transform.SetParent(spawn4.transform);
+        pata1.transform.position = spawn1.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata1.transform.SetParent(spawn1.transform);
+        pata2 = Instantiate(pLeg, spawn2.transform);
+        pata2.transform.position = spawn2.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata2.transform.SetParent(spawn2.transform);
+        pata3 = Instantiate(pLeg, spawn3.transform);
+        pata3.transform.position = spawn3.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata3.transform.SetParent(spawn3.transform);
+        pata4 = Instantiate(pLeg, spawn4.transform);
+        pata4.transform.position = spawn4.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata4.transform.SetParent(spawn4.transform);
         
         // Body height follows leg length: bodyHeigh 1.0 puts the creature at y = 1.75.
         Bixo.transform.position = new Vector3(Bixo.transform.position.x, 2.0f*patas[iPata].bodyHeigh-0.25f, Bixo.transform.position.z);
@@ -251,30 +251,30 @@ public class AnimalController : MonoBehaviour
             iPata = 0;
         }
 
-        Destroy(p1);
-        Destroy(p2);
-        Destroy(p3);
-        Destroy(p4);
+        Destroy(pata1);
+        Destroy(pata2);
+        Destroy(pata3);
+        Destroy(pata4);
         GameObject pLeg = patas[iPata].LegPrefab;
-        p1 = Instantiate(pLeg, spawn1.transform);
-        p1.transform.position = spawn1.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p1.transform.SetParent(spawn1.transform);
-        p2 = Instantiate(pLeg, spawn2.transform);
-        p2.transform.position = spawn2.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p2.transform.SetParent(spawn2.transform);
-        p3 = Instantiate(pLeg, spawn3.transform);
-        p3.transform.position = spawn3.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p3.transform.SetParent(spawn3.transform);
-        p4 = Instantiate(pLeg, spawn4.transform);
-        p4.transform.position = spawn4.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
-        p4.transform.SetParent(spawn4.transform);
+        pata1 = Instantiate(pLeg, spawn1.transform);
+        pata1.transform.position = spawn1.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata1.transform.SetParent(spawn1.transform);
+        pata2 = Instantiate(pLeg, spawn2.transform);
+        pata2.transform.position = spawn2.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata2.transform.SetParent(spawn2.transform);
+        pata3 = Instantiate(pLeg, spawn3.transform);
+        pata3.transform.position = spawn3.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata3.transform.SetParent(spawn3.transform);
+        pata4 = Instantiate(pLeg, spawn4.transform);
+        pata4.transform.position = spawn4.transform.position + new Vector3(0, -patas[iPata].bodyHeigh, 0);
+        pata4.transform.SetParent(spawn4.transform);
         
         Bixo.transform.position = new Vector3(Bixo.transform.position.x, 2.0f*patas[iPata].bodyHeigh-0.25f, Bixo.transform.position.z);
     }
     
     public void criarCorpo()
     {
-        c = Instantiate(corpos[iCorpo].BodyPrefab, spawnCorpo.transform.position, 
+        corpo = Instantiate(corpos[iCorpo].BodyPrefab, spawnCorpo.transform.position, 
             Quaternion.Euler(corpos[iCorpo].rX, corpos[iCorpo].rY, corpos[iCorpo].rZ), spawnCorpo.transform);
         // The four leg spawns mirror one offset across X and Z, one leg per corner.
         spawn1.transform.position = spawnCorpo.transform.position + new Vector3(corpos[iCorpo].patasSPx, corpos[iCorpo].patasSPy, corpos[iCorpo].patasSPz);
@@ -294,8 +294,8 @@ public class AnimalController : MonoBehaviour
             iCorpo = 0;
         }
 
-        Destroy(c);
-        c = Instantiate(corpos[iCorpo].BodyPrefab, spawnCorpo.transform.position, 
+        Destroy(corpo);
+        corpo = Instantiate(corpos[iCorpo].BodyPrefab, spawnCorpo.transform.position, 
             Quaternion.Euler(corpos[iCorpo].rX, corpos[iCorpo].rY, corpos[iCorpo].rZ), spawnCorpo.transform);
         spawn1.transform.position = spawnCorpo.transform.position + new Vector3(corpos[iCorpo].patasSPx, corpos[iCorpo].patasSPy, corpos[iCorpo].patasSPz);
         spawn2.transform.position = spawnCorpo.transform.position + new Vector3(-corpos[iCorpo].patasSPx, corpos[iCorpo].patasSPy, corpos[iCorpo].patasSPz);
